@@ -7,7 +7,7 @@ public class PlayerController : MonoBehaviour {
 	
 	private bool grounded = false;
 	
-	public    bool canPickUpItems = false;
+	public    bool canPickUpItems = true;
 	public    bool isPlayerHoldingItem = false;
 	
 	public GameObject hands;

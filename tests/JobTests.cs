@@ -40,4 +40,14 @@ public class JobTests {
 		Assert.Equal(4.27, scene.player.rigidbody.velocity.y, 2);
 	}
 
+	[Fact]
+	public void UsePicksUpTheItemAndUseAgainDropsIt () {
+		scene.player.SendMessage("OnTriggerEnter", scene.pickup);
+		scene.Frame("Use");
+		Assert.Equal("Hands", scene.crate.transform.parent.gameObject.name);
+		Assert.True(Physics.GetIgnoreCollision(scene.player.collider, scene.crate.collider));
+		scene.Frame("Use");
+		Assert.Equal("World", scene.crate.transform.parent.gameObject.name);
+		Assert.False(Physics.GetIgnoreCollision(scene.player.collider, scene.crate.collider));
+	}
 }
