@@ -34,8 +34,8 @@ public class Scene {
 	public void Frame (params object[] pressed) {
 		Input.pressed.AddRange(pressed);
 		player.SendMessage("OnCollisionStay", new Collision());
-		Send("FixedUpdate");
 		Send("Update");
+		Send("FixedUpdate");
 		Input.pressed.Clear();
 		Input.axes.Clear();
 	}

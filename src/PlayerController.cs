@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class PlayerController : MonoBehaviour {
 	
-	private bool grounded = false;
+	private bool grounded = false, jump;
 	
 	public    bool canPickUpItems = true;
 	public    bool isPlayerHoldingItem = false;
@@ -70,18 +70,21 @@ public class PlayerController : MonoBehaviour {
 			
 			//Jump
 			
-			if(canJump && Input.GetButtonDown("Jump")) {
+			if(canJump && jump) {
 				rigidbody.velocity = new Vector3(velocity.x, CalculateJumpVerticalSpeed(),velocity.z);
 			}
 			
 		}
-		if (Input.GetButtonDown("Use")) {
-			PlayerUse();
-		}
 		// We apply gravity manually for more tuning control
 		rigidbody.AddForce(new Vector3 (0, -gravity * rigidbody.mass, 0));
 		
-		grounded = false;
+		grounded = jump = false;
+	}
+	void Update () {
+		jump |= Input.GetButtonDown("Jump");
+		if (Input.GetButtonDown("Use")) {
+			PlayerUse();
+		}
 	}
 	void PlayerUse () {
 		PickUpOrDropItem();
@@ -112,6 +115,9 @@ public class PlayerController : MonoBehaviour {
 		itemNearPlayer = trigger.gameObject.transform.parent.gameObject;
 		itemCollider = itemNearPlayer.gameObject.GetComponent<BoxCollider>();
 	}
+	void OnTriggerExit (Collider trigger) {
+		if (trigger.transform.parent.gameObject == itemNearPlayer) itemNearPlayer = null;
+	}
 	void PickUpOrDropItem() {
 		if(itemNearPlayer != null && canPickUpItems == true)
 		{
@@ -127,7 +133,7 @@ public class PlayerController : MonoBehaviour {
 		}
 		else if (itemInHand != null)
 		{
-			Physics.IgnoreCollision(playerCollider, itemCollider, false);
+			Physics.IgnoreCollision(playerCollider, itemInHand.collider, false);
 			itemInHand.rigidbody.isKinematic = false;
 			itemInHand.transform.parent = worldObject.transform;
 			itemInHand.transform.Find("Pickup").gameObject.GetComponent<SphereCollider>().enabled = true;

@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine, which doesn't run here: only the members that src/ and example/ call.
+// A plain stand-in for the Unity engine: only the members that src/ and example/ call.
 using System.Reflection;
 
 namespace UnityEngine {
@@ -28,7 +28,7 @@ namespace UnityEngine {
 		public T GetComponent<T> () => components.OfType<T>().FirstOrDefault();
 		public void SendMessage (string methodName, object value = null) {
 			foreach (var component in components)
-				component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, value == null ? null : new[] { value });
+				component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(component, value == null ? null : new[] { value });
 		}
 		public static GameObject FindWithTag (string tag) => all.Find(o => o.tag == tag);
 	}
@@ -65,8 +65,7 @@ namespace UnityEngine {
 		public float mass = 1;
 		public bool freezeRotation, useGravity, isKinematic;
 		public void AddForce (Vector3 force, ForceMode mode = ForceMode.Force) {
-			if (!isKinematic)
-				velocity = velocity + (mode == ForceMode.VelocityChange ? force : force * (Time.deltaTime / mass));
+			velocity += mode == ForceMode.VelocityChange ? force : force * (Time.deltaTime / mass);
 		}
 	}
 
@@ -101,7 +100,7 @@ namespace UnityEngine {
 		float yaw;
 		public static Quaternion LookRotation (Vector3 forward) => new() { yaw = MathF.Atan2(forward.x, forward.z) };
 		public static Quaternion Slerp (Quaternion from, Quaternion to, float t) =>
-			new() { yaw = from.yaw + MathF.IEEERemainder(to.yaw - from.yaw, 2 * MathF.PI) * Mathf.Clamp(t, 0, 1) };
+			new() { yaw = from.yaw + MathF.IEEERemainder(to.yaw - from.yaw, 2 * MathF.PI) * Math.Min(t, 1) };
 		public static Vector3 operator * (Quaternion q, Vector3 v) {
 			float cos = MathF.Cos(q.yaw), sin = MathF.Sin(q.yaw);
 			return new(v.x * cos + v.z * sin, v.y, v.z * cos - v.x * sin);

@@ -43,9 +43,15 @@ public class JobTests {
 	[Fact]
 	public void UsePicksUpTheItemAndUseAgainDropsIt () {
 		scene.player.SendMessage("OnTriggerEnter", scene.pickup);
-		scene.Frame("Use");
+		Input.pressed.Add("Use");
+		scene.player.SendMessage("Update");
 		Assert.Equal("Hands", scene.crate.transform.parent.gameObject.name);
 		Assert.True(Physics.GetIgnoreCollision(scene.player.collider, scene.crate.collider));
+		var trigger = new GameObject("Pickup").AddComponent<SphereCollider>();
+		trigger.transform.parent = new GameObject("Barrel").transform;
+		scene.player.SendMessage("OnTriggerEnter", trigger);
+		scene.player.SendMessage("OnTriggerExit", trigger);
+		scene.Frame("Use");
 		scene.Frame("Use");
 		Assert.Equal("World", scene.crate.transform.parent.gameObject.name);
 		Assert.False(Physics.GetIgnoreCollision(scene.player.collider, scene.crate.collider));
