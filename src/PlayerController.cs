@@ -113,7 +113,7 @@ public class PlayerController : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider trigger) {
 		itemNearPlayer = trigger.gameObject.transform.parent.gameObject;
-		itemCollider = itemNearPlayer.gameObject.GetComponent<BoxCollider>();
+		itemCollider = itemNearPlayer.GetComponent<BoxCollider>();
 	}
 	void OnTriggerExit (Collider trigger) {
 		if (trigger.transform.parent.gameObject == itemNearPlayer) itemNearPlayer = null;

@@ -17,7 +17,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform>();
 			all.Add(this);
 		}
-		public GameObject gameObject => this;
 		public Collider collider => GetComponent<Collider>();
 		public Rigidbody rigidbody => GetComponent<Rigidbody>();
 		public T AddComponent<T> () where T : Component, new() {
