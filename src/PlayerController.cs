@@ -98,13 +98,13 @@ public class PlayerController : MonoBehaviour {
 	void OnCollisionStay (Collision collision) {
 		grounded = true;
 		
-		Vector3 fwd = gameObject.transform.TransformDirection(-Vector3.up);		
-		if(Physics.Raycast(gameObject.transform.position, fwd, 1.0f)) {
+		Vector3 down = gameObject.transform.TransformDirection(-Vector3.up);		
+		if(Physics.Raycast(gameObject.transform.position, down, 1.0f)) {
 			canJump = true;
 		}
 		
-		Vector3 fwd2 = gameObject.transform.TransformDirection(Vector3.forward);
-		if(Physics.Raycast(gameObject.transform.position, fwd2, 0.5f)) {
+		Vector3 fwd = gameObject.transform.TransformDirection(Vector3.forward);
+		if(Physics.Raycast(gameObject.transform.position, fwd, 0.5f)) {
 			canJump = false;
 		}
 		else {
